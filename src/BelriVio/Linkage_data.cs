@@ -978,7 +978,7 @@ namespace BelriVio
                                         AppendTextBox3(string.Format("Data inserted failed=> {0}.", "OLD Data"));
                                         continue;
                                     }
-                                    var implementItem = new ImportItem();
+                                    var implementItem = new ImportItemDPP();
 
                                     //calling add of superclass
                                     var data = new Dictionary<string, object>();
@@ -2575,7 +2575,7 @@ namespace BelriVio
             // Only "H" or "H:mm" is understood. "8" gives minute 0, and "8:30:00" also gives
             // minute 0 because the length is 3. An empty or non-numeric hour makes Convert.ToInt32
             // throw, which ends this DoWork run before any import.
-            string[] StartTime = StartTimeStr.Split(":");
+            string[] StartTime = StartTimeStr.Split(':');
             int hourStart = Convert.ToInt32(StartTime[0]);
             int minuteStart = 0;
             if (StartTime.Length == 2)
@@ -2583,7 +2583,7 @@ namespace BelriVio
                 minuteStart = Convert.ToInt32(StartTime[1]);
             }
 
-            string[] EndTime = EndTimeStr.Split(":");
+            string[] EndTime = EndTimeStr.Split(':');
             int hourEnd = Convert.ToInt32(EndTime[0]);
             int minuteEnd = 0;
             if (EndTime.Length == 2)
@@ -2787,7 +2787,7 @@ namespace BelriVio
             DayOfWeek StartDate = DayOfWeek.Monday;
             DayOfWeek EndDate = DayOfWeek.Saturday;
 
-            string[] StartTime = StartTimeStr.Split(":");
+            string[] StartTime = StartTimeStr.Split(':');
             int hourStart = Convert.ToInt32(StartTime[0]);
             int minuteStart = 0;
             if (StartTime.Length == 2)
@@ -2795,7 +2795,7 @@ namespace BelriVio
                 minuteStart = Convert.ToInt32(StartTime[1]);
             }
 
-            string[] EndTime = EndTimeStr.Split(":");
+            string[] EndTime = EndTimeStr.Split(':');
             int hourEnd = Convert.ToInt32(EndTime[0]);
             int minuteEnd = 0;
             if (EndTime.Length == 2)
@@ -2984,7 +2984,7 @@ namespace BelriVio
             DayOfWeek StartDate = DayOfWeek.Monday;
             DayOfWeek EndDate = DayOfWeek.Saturday;
 
-            string[] StartTime = StartTimeStr.Split(":");
+            string[] StartTime = StartTimeStr.Split(':');
             int hourStart = Convert.ToInt32(StartTime[0]);
             int minuteStart = 0;
             if (StartTime.Length == 2)
@@ -2992,7 +2992,7 @@ namespace BelriVio
                 minuteStart = Convert.ToInt32(StartTime[1]);
             }
 
-            string[] EndTime = EndTimeStr.Split(":");
+            string[] EndTime = EndTimeStr.Split(':');
             int hourEnd = Convert.ToInt32(EndTime[0]);
             int minuteEnd = 0;
             if (EndTime.Length == 2)
@@ -3179,7 +3179,7 @@ namespace BelriVio
             DayOfWeek StartDate = DayOfWeek.Monday;
             DayOfWeek EndDate = DayOfWeek.Saturday;
 
-            string[] StartTime = StartTimeStr.Split(":");
+            string[] StartTime = StartTimeStr.Split(':');
             int hourStart = Convert.ToInt32(StartTime[0]);
             int minuteStart = 0;
             if (StartTime.Length == 2)
@@ -3187,7 +3187,7 @@ namespace BelriVio
                 minuteStart = Convert.ToInt32(StartTime[1]);
             }
 
-            string[] EndTime = EndTimeStr.Split(":");
+            string[] EndTime = EndTimeStr.Split(':');
             int hourEnd = Convert.ToInt32(EndTime[0]);
             int minuteEnd = 0;
             if (EndTime.Length == 2)
@@ -3373,7 +3373,7 @@ namespace BelriVio
             DayOfWeek StartDate = DayOfWeek.Monday;
             DayOfWeek EndDate = DayOfWeek.Saturday;
 
-            string[] StartTime = StartTimeStr.Split(":");
+            string[] StartTime = StartTimeStr.Split(':');
             int hourStart = Convert.ToInt32(StartTime[0]);
             int minuteStart = 0;
             if (StartTime.Length == 2)
@@ -3381,7 +3381,7 @@ namespace BelriVio
                 minuteStart = Convert.ToInt32(StartTime[1]);
             }
 
-            string[] EndTime = EndTimeStr.Split(":");
+            string[] EndTime = EndTimeStr.Split(':');
             int hourEnd = Convert.ToInt32(EndTime[0]);
             int minuteEnd = 0;
             if (EndTime.Length == 2)
@@ -3569,7 +3569,7 @@ namespace BelriVio
             DayOfWeek StartDate = DayOfWeek.Monday;
             DayOfWeek EndDate = DayOfWeek.Saturday;
 
-            string[] StartTime = StartTimeStr.Split(":");
+            string[] StartTime = StartTimeStr.Split(':');
             int hourStart = Convert.ToInt32(StartTime[0]);
             int minuteStart = 0;
             if (StartTime.Length == 2)
@@ -3577,7 +3577,7 @@ namespace BelriVio
                 minuteStart = Convert.ToInt32(StartTime[1]);
             }
 
-            string[] EndTime = EndTimeStr.Split(":");
+            string[] EndTime = EndTimeStr.Split(':');
             int hourEnd = Convert.ToInt32(EndTime[0]);
             int minuteEnd = 0;
             if (EndTime.Length == 2)
@@ -3742,7 +3742,7 @@ namespace BelriVio
             DayOfWeek StartDate = DayOfWeek.Monday;
             DayOfWeek EndDate = DayOfWeek.Saturday;
 
-            string[] StartTime = StartTimeStr.Split(":");
+            string[] StartTime = StartTimeStr.Split(':');
             int hourStart = Convert.ToInt32(StartTime[0]);
             int minuteStart = 0;
             if (StartTime.Length == 2)
@@ -3750,7 +3750,7 @@ namespace BelriVio
                 minuteStart = Convert.ToInt32(StartTime[1]);
             }
 
-            string[] EndTime = EndTimeStr.Split(":");
+            string[] EndTime = EndTimeStr.Split(':');
             int hourEnd = Convert.ToInt32(EndTime[0]);
             int minuteEnd = 0;
             if (EndTime.Length == 2)
@@ -3865,7 +3865,7 @@ namespace BelriVio
             DayOfWeek StartDate = DayOfWeek.Monday;
             DayOfWeek EndDate = DayOfWeek.Saturday;
 
-            string[] StartTime = StartTimeStr.Split(":");
+            string[] StartTime = StartTimeStr.Split(':');
             int hourStart = Convert.ToInt32(StartTime[0]);
             int minuteStart = 0;
             if (StartTime.Length == 2)
@@ -3873,7 +3873,7 @@ namespace BelriVio
                 minuteStart = Convert.ToInt32(StartTime[1]);
             }
 
-            string[] EndTime = EndTimeStr.Split(":");
+            string[] EndTime = EndTimeStr.Split(':');
             int hourEnd = Convert.ToInt32(EndTime[0]);
             int minuteEnd = 0;
             if (EndTime.Length == 2)
@@ -3988,7 +3988,7 @@ namespace BelriVio
             DayOfWeek StartDate = DayOfWeek.Monday;
             DayOfWeek EndDate = DayOfWeek.Saturday;
 
-            string[] StartTime = StartTimeStr.Split(":");
+            string[] StartTime = StartTimeStr.Split(':');
             int hourStart = Convert.ToInt32(StartTime[0]);
             int minuteStart = 0;
             if (StartTime.Length == 2)
@@ -3996,7 +3996,7 @@ namespace BelriVio
                 minuteStart = Convert.ToInt32(StartTime[1]);
             }
 
-            string[] EndTime = EndTimeStr.Split(":");
+            string[] EndTime = EndTimeStr.Split(':');
             int hourEnd = Convert.ToInt32(EndTime[0]);
             int minuteEnd = 0;
             if (EndTime.Length == 2)

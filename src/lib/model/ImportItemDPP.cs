@@ -1,4 +1,3 @@
-using IgorWare.Inform;
 using BelriVio;
 using System.Collections.Generic;
 using System.Windows.Forms;
