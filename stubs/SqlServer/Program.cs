@@ -207,7 +207,7 @@ static class Program
         Done(w, 0xFE, 0, 0, 0);
     }
 
-    /// <summary>Reads one parameter's TYPE_INFO and value.</summary>
+    /// <summary>Reads one parameter's TYPE_INFO and value: int, datetime, nvarchar, text or ntext.</summary>
     static object ReadValue(BinaryReader r)
     {
         byte type = r.ReadByte();
@@ -215,8 +215,6 @@ static class Program
         {
             case 0x26:
             case 0x6F:
-            case 0x68:
-            case 0x6D:
                 r.ReadByte();
                 int length = r.ReadByte();
                 if (length == 0)
@@ -225,39 +223,16 @@ static class Program
                 }
                 if (type == 0x6F)
                 {
-                    return length == 4
-                        ? new DateTime(1900, 1, 1).AddDays(r.ReadUInt16()).AddMinutes(r.ReadUInt16())
-                        : new DateTime(1900, 1, 1).AddDays(r.ReadInt32()).AddMilliseconds(r.ReadUInt32() * 10 / 3.0);
-                }
-                if (type == 0x6D)
-                {
-                    return length == 4 ? r.ReadSingle() : r.ReadDouble();
+                    return new DateTime(1900, 1, 1).AddDays(r.ReadInt32()).AddMilliseconds(r.ReadUInt32() * 10 / 3.0);
                 }
                 return length == 1 ? r.ReadByte() : length == 2 ? r.ReadInt16() : length == 4 ? r.ReadInt32() : r.ReadInt64();
             case 0xE7:
-            case 0xA7:
-                Encoding encoding = type == 0xE7 ? Encoding.Unicode : Encoding.Latin1;
-                bool plp = r.ReadUInt16() == 0xFFFF;
-                r.ReadBytes(5);
-                if (!plp)
-                {
-                    int size = r.ReadUInt16();
-                    return size == 0xFFFF ? null : encoding.GetString(r.ReadBytes(size));
-                }
-                if (r.ReadUInt64() == ulong.MaxValue)
-                {
-                    return null;
-                }
-                var chunks = new MemoryStream();
-                for (int chunk; (chunk = r.ReadInt32()) != 0;)
-                {
-                    chunks.Write(r.ReadBytes(chunk));
-                }
-                return encoding.GetString(chunks.ToArray());
+                r.ReadBytes(7);
+                int size = r.ReadUInt16();
+                return size == 0xFFFF ? null : Encoding.Unicode.GetString(r.ReadBytes(size));
             case 0x63:
             case 0x23:
-                r.ReadInt32();
-                r.ReadBytes(5);
+                r.ReadBytes(9);
                 int textLength = r.ReadInt32();
                 return textLength == -1 ? null : (type == 0x63 ? Encoding.Unicode : Encoding.Latin1).GetString(r.ReadBytes(textLength));
             default:
@@ -308,7 +283,7 @@ static class Program
         }
     }
 
-    /// <summary>Writes COLMETADATA, the rows and a DONE: int, float or nvarchar columns.</summary>
+    /// <summary>Writes COLMETADATA, the rows and a DONE: bigint or nvarchar columns.</summary>
     static void ResultSet(BinaryWriter w, SqliteDataReader reader, byte done)
     {
         var rows = new List<object[]>();
@@ -326,11 +301,7 @@ static class Program
             types[i] = 0x26;
             foreach (object[] row in rows)
             {
-                if (row[i] is double)
-                {
-                    types[i] = 0x6D;
-                }
-                else if (!(row[i] is long) && row[i] != DBNull.Value)
+                if (!(row[i] is long) && row[i] != DBNull.Value)
                 {
                     types[i] = 0xE7;
                     break;
@@ -368,14 +339,7 @@ static class Program
                 else
                 {
                     w.Write((byte)8);
-                    if (types[i] == 0x26)
-                    {
-                        w.Write((long)row[i]);
-                    }
-                    else
-                    {
-                        w.Write(Convert.ToDouble(row[i]));
-                    }
+                    w.Write((long)row[i]);
                 }
             }
         }
