@@ -43,7 +43,6 @@ namespace BelriVio.Tests
         [MemberData(nameof(Feeds))]
         public void ImportsAFileIntoItsTable(string feed, int worker, int width, string box, Type model)
         {
-            ini.Write(feed, "2020-01-01", "LastUpdate");
             string name = Drop("in", feed, DateTime.Now, Row(width, "r1"), Row(width, "r2"));
 
             Run(worker);
