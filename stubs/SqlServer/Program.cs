@@ -27,7 +27,8 @@ static class Program
         if (isNew)
         {
             var cmd = db.CreateCommand();
-            cmd.CommandText = File.ReadAllText(args[2]);
+            // Text compares without trailing spaces, as on SQL Server.
+            cmd.CommandText = Regex.Replace(File.ReadAllText(args[2]), @"\b(n?varchar\(\w+\))", "$1 COLLATE RTRIM", RegexOptions.IgnoreCase);
             cmd.ExecuteNonQuery();
         }
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
@@ -248,7 +249,7 @@ static class Program
     {
         int more = done == 0xFF ? 0x01 : 0;
         sql = Regex.Replace(sql, @"^(\s*SELECT\s+)TOP\s+(\d+)\s+(.*)$", "$1$3 LIMIT $2", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-        sql = Regex.Replace(sql, @"\bISNULL\(", "IFNULL(", RegexOptions.IgnoreCase);
+        sql = Regex.Replace(sql, @"\bISNULL\(([^()]*)\)", "IFNULL($1) COLLATE RTRIM", RegexOptions.IgnoreCase);
         sql = Regex.Replace(sql, @"\bSCOPE_IDENTITY\(\)", "last_insert_rowid()", RegexOptions.IgnoreCase);
         lock (dbLock)
         {
