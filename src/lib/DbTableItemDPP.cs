@@ -240,7 +240,7 @@ namespace lib
             });
         }
 
-        public List<object[]> executeQuery(string sql)
+        public List<object[]> executeQuery(string sql, params SqlParameter[] parameters)
         {
             List<object[]> returnValue = new List<object[]>();
             logger.Debug("SQL: " + sql);
@@ -248,6 +248,7 @@ namespace lib
             {
                 db.conn.Open();
                 SqlCommand cmd = new SqlCommand(sql, db.conn);
+                cmd.Parameters.AddRange(parameters);
                 SqlDataReader reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {

@@ -1,6 +1,7 @@
 using BelriVio;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Linq;
 
 namespace lib.datasource
 {
@@ -19,46 +20,17 @@ namespace lib.datasource
             {
                 columns.Add(ini.Read("Col" + i, "Col" + feed));
             }
-            var names = new List<string>();
+            var parameters = new List<SqlParameter>();
             for (int i = 0; i < flags.Length; i++)
             {
-                names.Add("@flag" + i);
+                parameters.Add(new SqlParameter("@flag" + i, flags[i]));
             }
-            return Read("SELECT " + string.Join(",", columns) + " FROM " + ini.Read(feed, "Table") + " WHERE " + columns[columns.Count - 1] + " IN (" + string.Join(",", names) + ")", flags);
+            return new DbTableItemDPP().executeQuery("SELECT " + string.Join(",", columns) + " FROM " + ini.Read(feed, "Table") + " WHERE " + columns[columns.Count - 1] + " IN (" + string.Join(",", parameters.Select(p => p.ParameterName)) + ")", parameters.ToArray());
         }
 
         public static List<object[]> Distinct(string feed, string column)
         {
-            return Read("SELECT DISTINCT " + ini.Read(column, "Col" + feed) + " FROM " + ini.Read(feed, "Table"));
-        }
-
-        private static List<object[]> Read(string sql, params int[] flags)
-        {
-            List<object[]> returnValue = new List<object[]>();
-            DbImport3 db = DbImport3.getInstance();
-            try
-            {
-                db.conn.Open();
-                SqlCommand cmd = new SqlCommand(sql, db.conn);
-                for (int i = 0; i < flags.Length; i++)
-                {
-                    cmd.Parameters.AddWithValue("@flag" + i, flags[i]);
-                }
-                SqlDataReader reader = cmd.ExecuteReader();
-                while (reader.Read())
-                {
-                    object[] row = new object[reader.FieldCount];
-                    reader.GetValues(row);
-                    returnValue.Add(row);
-                }
-                reader.Close();
-                cmd.Dispose();
-            }
-            finally
-            {
-                db.conn.Close();
-            }
-            return returnValue;
+            return new DbTableItemDPP().executeQuery("SELECT DISTINCT " + ini.Read(column, "Col" + feed) + " FROM " + ini.Read(feed, "Table"));
         }
     }
 }
