@@ -310,18 +310,34 @@ namespace BelriVio.Tests
             Assert.All(boxes, box => Assert.Equal("", Box(box)));
         }
 
+        /// <summary>
+        /// Starts the program by its Main in a domain of its own, which Load's version caption
+        /// needs, and clicks Exit as soon as the window takes messages, long before Load's wait
+        /// ends.
+        /// </summary>
         [Fact]
-        public void ExitEndsTheProgram()
+        public void ExitEndsTheProgramWhileLoadWaits()
         {
-            bool timedOut = false;
-            form.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, "Linkage_data_Load");
-            form.Shown += (sender, e) => Click("btnExit");
-            using (new System.Threading.Timer(state => form.BeginInvoke(new Action(() => { timedOut = true; form.Close(); })), null, 10000, Timeout.Infinite))
-            {
-                Application.Run(form);
-            }
+            AppDomain program = AppDomain.CreateDomain("program", null, AppDomain.CurrentDomain.SetupInformation);
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            program.DoCallBack(ClickExitOnceShown);
+            program.ExecuteAssembly(typeof(Linkage_data).Assembly.Location);
+            AppDomain.Unload(program);
 
-            Assert.False(timedOut);
+            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(60));
+        }
+
+        private static void ClickExitOnceShown()
+        {
+            new Thread(() =>
+            {
+                while (Application.OpenForms.Count == 0)
+                {
+                    Thread.Sleep(50);
+                }
+                Form window = Application.OpenForms[0];
+                window.BeginInvoke(new Action(() => ClickOn(window, "btnExit")));
+            }) { IsBackground = true }.Start();
         }
     }
 }

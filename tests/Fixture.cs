@@ -130,9 +130,9 @@ namespace BelriVio.Tests
         }
 
         /// <summary>Raises the button's Click event, as a click on the shown window does.</summary>
-        protected static void ClickOn(Linkage_data window, string button)
+        protected static void ClickOn(Form window, string button)
         {
-            var control = (Control)typeof(Linkage_data).GetField(button, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+            var control = (Control)window.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 

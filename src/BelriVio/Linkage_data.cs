@@ -217,7 +217,7 @@ namespace BelriVio
         /// </summary>
         private Task[] tasks = new Task[9];
 
-        private void Linkage_data_Load(object sender, EventArgs e)
+        private async void Linkage_data_Load(object sender, EventArgs e)
         {
             // Load replaces the designer caption with the entry assembly's version.
             Version Ver = Assembly.GetEntryAssembly().GetName().Version;
@@ -253,8 +253,9 @@ namespace BelriVio
             // guarantees for the values this class writes.
             isProcess = File.ReadAllText(PartFile_isProcess);
 
-            // Using Background worker for asyncronusly execution
-            Thread.Sleep(180000);
+            // Using Background worker for asyncronusly execution. The wait lets the window paint
+            // and answer; Load resumes on the UI thread afterwards.
+            await Task.Delay(180000);
 
             // Main Export
             ExecuteMultithreading();
