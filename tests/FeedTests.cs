@@ -146,7 +146,7 @@ namespace BelriVio.Tests
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            string name = "FCT80T_" + DateTime.Now.ToString("yyyyMMddHHmm") + "00.csv";
+            string name = "FCT80T_" + DateTime.Now.ToString("yyyyMMddHHmm") + "07.csv";
             var server = new HttpListener();
             server.Prefixes.Add("http://127.0.0.1:" + port + "/");
             server.Start();

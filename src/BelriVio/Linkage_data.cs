@@ -371,12 +371,19 @@ namespace BelriVio
 
                         // When Download is set, each probed second is first fetched from Download
                         // + file name into the folder. WebClient.DownloadFile throws on an HTTP
-                        // error, which lands in the catch below and ends this pass.
+                        // error; any but 404 lands in the catch below and ends this pass.
                         if (csvFileDownload != "")
                         {
                             string csvDataFile = csvFileDownload + csvFileName;
                             WebClient client = new WebClient();
-                            client.DownloadFile(csvDataFile, fileName);
+                            try
+                            {
+                                client.DownloadFile(csvDataFile, fileName);
+                            }
+                            catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound)
+                            {
+                                // Download holds no file for this second, so the next one is probed.
+                            }
                         }
 
                         // On a hit the loop stops and csvFileName keeps that second. If nothing is
@@ -731,12 +738,19 @@ namespace BelriVio
                         var fileName = csvPath + csvFileName;
 
                         // When Download is set, every probed second is fetched first. A failed
-                        // fetch throws and ends this pass.
+                        // fetch other than 404 throws and ends this pass.
                         if (csvFileDownload != "")
                         {
                             string csvDataFile = csvFileDownload + csvFileName;
                             WebClient client = new WebClient();
-                            client.DownloadFile(csvDataFile, fileName);
+                            try
+                            {
+                                client.DownloadFile(csvDataFile, fileName);
+                            }
+                            catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound)
+                            {
+                                // Download holds no file for this second, so the next one is probed.
+                            }
                         }
 
                         if (File.Exists(csvPath + csvFileName) == true)
@@ -936,7 +950,14 @@ namespace BelriVio
                         {
                             string csvDataFile = csvFileDownload + csvFileName;
                             WebClient client = new WebClient();
-                            client.DownloadFile(csvDataFile, fileName);
+                            try
+                            {
+                                client.DownloadFile(csvDataFile, fileName);
+                            }
+                            catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound)
+                            {
+                                // Download holds no file for this second, so the next one is probed.
+                            }
                         }
 
                         if (File.Exists(csvPath + csvFileName) == true)
@@ -1187,7 +1208,14 @@ namespace BelriVio
                         {
                             string csvDataFile = csvFileDownload + csvFileName;
                             WebClient client = new WebClient();
-                            client.DownloadFile(csvDataFile, fileName);
+                            try
+                            {
+                                client.DownloadFile(csvDataFile, fileName);
+                            }
+                            catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound)
+                            {
+                                // Download holds no file for this second, so the next one is probed.
+                            }
                         }
 
                         if (File.Exists(csvPath + csvFileName) == true)
@@ -1366,12 +1394,20 @@ namespace BelriVio
                     csvFileName = csvFileName.Substring(0, 19) + countMs + ".csv";
                     var fileName = csvPath + csvFileName;
 
-                    // A failed fetch from Download throws into the catch and ends this run.
+                    // A failed fetch from Download other than 404 throws into the catch and ends
+                    // this run.
                     if (csvFileDownload != "")
                     {
                         string csvDataFile = csvFileDownload + csvFileName;
                         WebClient client = new WebClient();
-                        client.DownloadFile(csvDataFile, fileName);
+                        try
+                        {
+                            client.DownloadFile(csvDataFile, fileName);
+                        }
+                        catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound)
+                        {
+                            // Download holds no file for this second, so the next one is probed.
+                        }
                     }
 
                     if (File.Exists(csvPath + csvFileName) == true)
@@ -1581,7 +1617,14 @@ namespace BelriVio
                     {
                         string csvDataFile = csvFileDownload + csvFileName;
                         WebClient client = new WebClient();
-                        client.DownloadFile(csvDataFile, fileName);
+                        try
+                        {
+                            client.DownloadFile(csvDataFile, fileName);
+                        }
+                        catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound)
+                        {
+                            // Download holds no file for this second, so the next one is probed.
+                        }
                     }
 
                     if (File.Exists(csvPath + csvFileName) == true)
