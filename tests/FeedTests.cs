@@ -187,7 +187,8 @@ namespace BelriVio.Tests
     {
         /// <summary>
         /// Three records, flagged 0, 2 and 1, their ColN holding "v{N}n{record}"; the first has
-        /// the blank columns: the quantity, which the line shows as 0, and one the marking matches.
+        /// the blank columns: the suffix, the quantity, which the line shows as 0, and one the
+        /// marking matches.
         /// </summary>
         private void Records(DbTableItemDPP model, int flagColumn, params int[] blankColumns)
         {
@@ -205,13 +206,13 @@ namespace BelriVio.Tests
         }
 
         [Theory]
-        [InlineData("FCT90", 7, "txtDisplayExport1", 11, 6, 0, "v2n1,v3n1,v4n1,v5n1,0,v7n1,v8n1,1,v10n1|v2n2,v3n2,v4n2,v5n2,v6n2,v7n2,v8n2,2,v10n2", "1,1,1")]
-        [InlineData("FCT91", 8, "txtDisplayExport2", 12, 7, 9, "v2n1,v3n1,v4n1,v5n1,v6n1,0,v8n1, ,v10n1,1|v2n2,v3n2,v4n2,v5n2,v6n2,v7n2,v8n2,v9n2,v10n2,2", "1,1,1")]
-        [InlineData("FCT92", 9, "txtDisplayExport3", 13, 9, 8, "v2n1,v3n1,v4n1,v5n1,v6n1,v7n1, ,0,v10n1,v11n1,v12n1", "1,2,1")]
+        [InlineData("FCT90", 7, "txtDisplayExport1", 11, 6, 0, "v2n1, ,v4n1,v5n1,0,v7n1,v8n1,1,v10n1|v2n2,v3n2,v4n2,v5n2,v6n2,v7n2,v8n2,2,v10n2", "1,1,1")]
+        [InlineData("FCT91", 8, "txtDisplayExport2", 12, 7, 9, "v2n1,0,v4n1,v5n1,v6n1,0,v8n1, ,v10n1,1|v2n2,v3n2,v4n2,v5n2,v6n2,v7n2,v8n2,v9n2,v10n2,2", "1,1,1")]
+        [InlineData("FCT92", 9, "txtDisplayExport3", 13, 9, 8, "v2n1, ,v4n1,v5n1,v6n1,v7n1, ,0,v10n1,v11n1,v12n1", "1,2,1")]
         public void ExportsFlaggedRecordsAndMarksThem(string feed, int worker, string box, int flagColumn, int blankColumn, int emptyColumn, string lines, string flags)
         {
             DbTableItemDPP model = feed == "FCT90" ? new ExportInboundM() : feed == "FCT91" ? (DbTableItemDPP)new ExportOutboundM() : new ExportInventoryM();
-            Records(model, flagColumn, blankColumn, emptyColumn);
+            Records(model, flagColumn, 3, blankColumn, emptyColumn);
             Set("isProcess", "true");
 
             Run(worker);

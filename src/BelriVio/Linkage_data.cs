@@ -2049,8 +2049,9 @@ namespace BelriVio
                                 }
 
                                 // Here blank suffix and production code become 0 and blank
-                                // quantity becomes a space. Blank operators also become a space,
-                                // and the WHERE below reuses these substituted values.
+                                // quantity becomes a space. Blank operators also become a space.
+                                // The WHERE below reuses these values, except the suffix, which
+                                // it matches as read.
                                 FCT91_Suffix = resultExport[countExport][1].ToString();
                                 if (FCT91_Suffix.Trim() == string.Empty)
                                 {
@@ -2123,8 +2124,8 @@ namespace BelriVio
 
                                     // The match uses Col2 to Col6, Col8, ISNULL(Col9, '') and
                                     // Col10, with the operator, untrimmed destination and Hachiken
-                                    // values as substituted above.
-                                    var keyWhere = string.Format(ini.Read("Col2", "ColFCT91") + "='{0}' and " + ini.Read("Col3", "ColFCT91") + "='{1}' and " + ini.Read("Col4", "ColFCT91") + "='{2}' and " + ini.Read("Col5", "ColFCT91") + "='{3}' and " + ini.Read("Col6", "ColFCT91") + "='{4}' and " + ini.Read("Col8", "ColFCT91") + "='{5}' and ISNULL(" + ini.Read("Col9", "ColFCT91") + ",'')='{6}' and " + ini.Read("Col10", "ColFCT91") + "='{7}' ", EscapeSql(FCT91_BaseBarCode), EscapeSql(FCT91_Suffix), EscapeSql(FCT91_ItemNumber), EscapeSql(FCT91_Revision), EscapeSql(FCT91_Quantity), EscapeSql(FCT91_Destination), EscapeSql(FCT91_HachikenNumber), EscapeSql(FCT91_Operator));
+                                    // values as substituted above and the suffix as read.
+                                    var keyWhere = string.Format(ini.Read("Col2", "ColFCT91") + "='{0}' and " + ini.Read("Col3", "ColFCT91") + "='{1}' and " + ini.Read("Col4", "ColFCT91") + "='{2}' and " + ini.Read("Col5", "ColFCT91") + "='{3}' and " + ini.Read("Col6", "ColFCT91") + "='{4}' and " + ini.Read("Col8", "ColFCT91") + "='{5}' and ISNULL(" + ini.Read("Col9", "ColFCT91") + ",'')='{6}' and " + ini.Read("Col10", "ColFCT91") + "='{7}' ", EscapeSql(FCT91_BaseBarCode), EscapeSql(resultExport[countExport][1].ToString()), EscapeSql(FCT91_ItemNumber), EscapeSql(FCT91_Revision), EscapeSql(FCT91_Quantity), EscapeSql(FCT91_Destination), EscapeSql(FCT91_HachikenNumber), EscapeSql(FCT91_Operator));
 
                                     result = exportOutboundM.set(dataM, keyWhere);
                                     if (result > 0)
@@ -2147,7 +2148,7 @@ namespace BelriVio
                                     dataM[ini.Read("Col12", "ColFCT91")] = 2;
                                     dataM[ini.Read("Col13", "ColFCT91")] = FCT91_GenerateDateTime;
 
-                                    var keyWhere = string.Format(ini.Read("Col2", "ColFCT91") + "='{0}' and " + ini.Read("Col3", "ColFCT91") + "='{1}' and " + ini.Read("Col4", "ColFCT91") + "='{2}' and " + ini.Read("Col5", "ColFCT91") + "='{3}' and " + ini.Read("Col6", "ColFCT91") + "='{4}' and " + ini.Read("Col8", "ColFCT91") + "='{5}' and ISNULL(" + ini.Read("Col9", "ColFCT91") + ",'')='{6}' and " + ini.Read("Col10", "ColFCT91") + "='{7}' ", EscapeSql(FCT91_BaseBarCode), EscapeSql(FCT91_Suffix), EscapeSql(FCT91_ItemNumber), EscapeSql(FCT91_Revision), EscapeSql(FCT91_Quantity), EscapeSql(FCT91_Destination), EscapeSql(FCT91_HachikenNumber), EscapeSql(FCT91_Operator));
+                                    var keyWhere = string.Format(ini.Read("Col2", "ColFCT91") + "='{0}' and " + ini.Read("Col3", "ColFCT91") + "='{1}' and " + ini.Read("Col4", "ColFCT91") + "='{2}' and " + ini.Read("Col5", "ColFCT91") + "='{3}' and " + ini.Read("Col6", "ColFCT91") + "='{4}' and " + ini.Read("Col8", "ColFCT91") + "='{5}' and ISNULL(" + ini.Read("Col9", "ColFCT91") + ",'')='{6}' and " + ini.Read("Col10", "ColFCT91") + "='{7}' ", EscapeSql(FCT91_BaseBarCode), EscapeSql(resultExport[countExport][1].ToString()), EscapeSql(FCT91_ItemNumber), EscapeSql(FCT91_Revision), EscapeSql(FCT91_Quantity), EscapeSql(FCT91_Destination), EscapeSql(FCT91_HachikenNumber), EscapeSql(FCT91_Operator));
 
                                     result = exportOutboundM.set(dataM, keyWhere);
                                     if (result > 0)
