@@ -251,18 +251,26 @@ namespace BelriVio.Tests
         }
 
         [Fact]
-        public void KeepsTheLocalFileWhenBackupHoldsItsName()
+        public void PublishesALocalFileAnEarlierRunLeftAndWritesNoneOverABackup()
         {
             Records(new ExportInboundM(), 11, 0);
+            File.WriteAllText("local/FCT90202601010000.csv", "earlier");
+            File.Copy("local/FCT90202601010000.csv", "backup/FCT90202601010000.csv");
+
+            Run(7);
+
+            Assert.Equal("earlier", File.ReadAllText("out/FCT90202601010000.csv"));
+            Assert.Empty(Directory.GetFiles("local"));
             foreach (DateTime minute in new[] { DateTime.Now, DateTime.Now.AddMinutes(1) })
             {
                 File.WriteAllText("backup/FCT90" + minute.ToString("yyyyMMddHHmm") + ".csv", "earlier");
             }
 
-            Assert.ThrowsAny<Exception>(() => Run(7));
+            Run(7);
 
-            Assert.Single(Directory.GetFiles("local"));
-            Assert.Empty(Directory.GetFiles("out"));
+            Assert.Single(Directory.GetFiles("out"));
+            Assert.Empty(Directory.GetFiles("local"));
+            Assert.Equal("0,2,1", string.Join(",", Rows(new ExportInboundM(), "Col2", "Col11").Select(r => r[1])));
         }
 
         [Fact]

@@ -1801,6 +1801,9 @@ namespace BelriVio
             var FCT90_FileNamePATH = string.Empty;
             var FCT90_FileNamePATH2 = string.Empty;
             var FilePathLocal = ini.Read("FCT90", "FolderLocal");
+            // A local file that an earlier run could not publish keeps its name, so this run
+            // publishes it and writes no new one.
+            FCT90_FileName = Directory.GetFiles(FilePathLocal, "FCT90*.csv").Select(Path.GetFileName).OrderBy(name => name).FirstOrDefault() ?? FCT90_FileName;
             var FCT90_FileNamePATH3 = string.Empty;
             var FCT90_FileNamePATH3_1 = string.Empty;
 
@@ -1809,16 +1812,16 @@ namespace BelriVio
             FCT90_FileNamePATH3 = FilePathLocal + FCT90_FileName;
             try
             {
-                // When the query returns no rows, no file is written. A leftover local file of the
-                // same name is still published below.
+                // When the query returns no rows, no file is written. A leftover local file is
+                // still published below.
                 List<object[]> resultExport = lib.datasource.ExportInbound.GetExportInboundDataSelect(0, 2);
 
                 if (resultExport.Count > 0)
                 {
                     // The local file is written only if no file of this name exists in
-                    // FolderLocal. The publish step below runs whenever the local file exists,
-                    // whether or not this run wrote it.
-                    if (File.Exists(FCT90_FileNamePATH3) == false)
+                    // FolderLocal or FolderBackup. The publish step below runs whenever the local
+                    // file exists, whether or not this run wrote it.
+                    if (File.Exists(FCT90_FileNamePATH3) == false && File.Exists(FCT90_FileNamePATH2) == false)
                     {
                         // Create a file to write to.
                         using (StreamWriter swMain = File.CreateText(FCT90_FileNamePATH3))
@@ -1955,10 +1958,10 @@ namespace BelriVio
 
                 if (File.Exists(FCT90_FileNamePATH3) == true)
                 {
-                    // The backup copy is taken from the local file before it moves. File.Copy
-                    // without overwrite throws if a file of the same name is already in
-                    // FolderBackup, and the catch below rethrows it.
-                    System.IO.File.Copy(FCT90_FileNamePATH3, FCT90_FileNamePATH2);
+                    // The backup copy is taken from the local file before it moves. A copy of this
+                    // name in FolderBackup can only be this file's own, from a run whose move
+                    // threw, so it is overwritten.
+                    System.IO.File.Copy(FCT90_FileNamePATH3, FCT90_FileNamePATH2, true);
 
                     // The file reaches Folder under a "[CREATE] " prefix first and is renamed to
                     // its final name only after that. A move across volumes is a copy plus a
@@ -1988,7 +1991,7 @@ namespace BelriVio
             catch (Exception)
             {
                 // The exception ends this export run and goes back to the BackgroundWorker instead
-                // of reaching the form. The local file is left in FolderLocal.
+                // of reaching the form. The local file is left in FolderLocal for the next run.
                 throw;
             }
         }
@@ -2021,6 +2024,9 @@ namespace BelriVio
             var FCT91_FileNamePATH = string.Empty;
             var FCT91_FileNamePATH2 = string.Empty;
             var FilePathLocal = ini.Read("FCT91", "FolderLocal");
+            // A local file that an earlier run could not publish keeps its name, so this run
+            // publishes it and writes no new one.
+            FCT91_FileName = Directory.GetFiles(FilePathLocal, "FCT91*.csv").Select(Path.GetFileName).OrderBy(name => name).FirstOrDefault() ?? FCT91_FileName;
             var FCT91_FileNamePATH3 = string.Empty;
             var FCT91_FileNamePATH3_1 = string.Empty;
 
@@ -2029,13 +2035,12 @@ namespace BelriVio
             FCT91_FileNamePATH3 = FilePathLocal + FCT91_FileName;
             try
             {
-                // With no rows, nothing is written. An existing local file of this name is still
-                // published.
+                // With no rows, nothing is written. A leftover local file is still published.
                 List<object[]> resultExport = lib.datasource.ExportOutbound.GetExportOutboundDataSelect(0, 2);
 
                 if (resultExport.Count > 0)
                 {
-                    if (File.Exists(FCT91_FileNamePATH3) == false)
+                    if (File.Exists(FCT91_FileNamePATH3) == false && File.Exists(FCT91_FileNamePATH2) == false)
                     {
                         // Create a file to write to.
                         using (StreamWriter swMain = File.CreateText(FCT91_FileNamePATH3))
@@ -2169,9 +2174,9 @@ namespace BelriVio
 
                 if (File.Exists(FCT91_FileNamePATH3) == true)
                 {
-                    // A file of the same name already in FolderBackup makes Copy throw before
-                    // anything reaches Folder.
-                    System.IO.File.Copy(FCT91_FileNamePATH3, FCT91_FileNamePATH2);
+                    // A copy of this name in FolderBackup is this file's own, left by a run whose
+                    // move threw, and is overwritten.
+                    System.IO.File.Copy(FCT91_FileNamePATH3, FCT91_FileNamePATH2, true);
 
                     // The "[CREATE] " name is what appears in Folder while the move is in
                     // progress, and the final name appears only after the rename below.
@@ -2197,7 +2202,7 @@ namespace BelriVio
             catch (Exception)
             {
                 // The exception ends this run inside the BackgroundWorker. The local file stays in
-                // FolderLocal.
+                // FolderLocal for the next run.
                 throw;
             }
         }
@@ -2231,6 +2236,9 @@ namespace BelriVio
             var FCT92_FileNamePATH = string.Empty;
             var FCT92_FileNamePATH2 = string.Empty;
             var FilePathLocal = ini.Read("FCT92", "FolderLocal");
+            // A local file that an earlier run could not publish keeps its name, so this run
+            // publishes it and writes no new one.
+            FCT92_FileName = Directory.GetFiles(FilePathLocal, "FCT92*.csv").Select(Path.GetFileName).OrderBy(name => name).FirstOrDefault() ?? FCT92_FileName;
             var FCT92_FileNamePATH3 = string.Empty;
             var FCT92_FileNamePATH3_1 = string.Empty;
 
@@ -2245,7 +2253,7 @@ namespace BelriVio
 
                 if (resultExport.Count > 0)
                 {
-                    if (File.Exists(FCT92_FileNamePATH3) == false)
+                    if (File.Exists(FCT92_FileNamePATH3) == false && File.Exists(FCT92_FileNamePATH2) == false)
                     {
                         // Create a file to write to.
                         using (StreamWriter swMain = File.CreateText(FCT92_FileNamePATH3))
@@ -2392,9 +2400,9 @@ namespace BelriVio
 
                 if (File.Exists(FCT92_FileNamePATH3) == true)
                 {
-                    // A duplicate name in FolderBackup makes Copy throw, before anything reaches
-                    // Folder.
-                    System.IO.File.Copy(FCT92_FileNamePATH3, FCT92_FileNamePATH2);
+                    // A duplicate name in FolderBackup is this file's own copy, left by a run
+                    // whose move threw, and is overwritten.
+                    System.IO.File.Copy(FCT92_FileNamePATH3, FCT92_FileNamePATH2, true);
 
                     // Folder receives the file under the "[CREATE] " name first and gets the final
                     // name only once it is complete.
