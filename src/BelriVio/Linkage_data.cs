@@ -1937,7 +1937,7 @@ namespace BelriVio
                                     dataM[ini.Read("Col11", "ColFCT90")] = 2;
                                     dataM[ini.Read("Col12", "ColFCT90")] = FCT90_GenerateDateTime;
 
-                                    var keyWhere = string.Format(ini.Read("Col10", "ColFCT90") + "={0} and " + ini.Read("Col2", "ColFCT90") + "='{1}' and " + ini.Read("Col3", "ColFCT90") + "='{2}' and " + ini.Read("Col4", "ColFCT90") + "='{3}' and " + ini.Read("Col5", "ColFCT90") + "='{4}' and " + ini.Read("Col7", "ColFCT90") + "='{5}' and ISNULL(" + ini.Read("Col8", "ColFCT90") + ",'')='{6}'", EscapeSql(FCT90_HachikenNumber), EscapeSql(FCT90_BaseBarCode), EscapeSql(FCT90_Suffix), EscapeSql(FCT90_ItemNumber), EscapeSql(FCT90_Revision), EscapeSql(FCT90_ProductionCode), EscapeSql(FCT90_Destination.Trim()));
+                                    var keyWhere = string.Format(ini.Read("Col10", "ColFCT90") + "='{0}' and " + ini.Read("Col2", "ColFCT90") + "='{1}' and " + ini.Read("Col3", "ColFCT90") + "='{2}' and " + ini.Read("Col4", "ColFCT90") + "='{3}' and " + ini.Read("Col5", "ColFCT90") + "='{4}' and " + ini.Read("Col7", "ColFCT90") + "='{5}' and ISNULL(" + ini.Read("Col8", "ColFCT90") + ",'')='{6}'", EscapeSql(FCT90_HachikenNumber), EscapeSql(FCT90_BaseBarCode), EscapeSql(FCT90_Suffix), EscapeSql(FCT90_ItemNumber), EscapeSql(FCT90_Revision), EscapeSql(FCT90_ProductionCode), EscapeSql(FCT90_Destination.Trim()));
 
                                     result = exportInboundM.set(dataM, keyWhere);
                                     if (result > 0)
@@ -2787,7 +2787,7 @@ namespace BelriVio
                     // close in the middle of the eleven-minute loop.
                     if (DateTime.Now.Hour >= hourStart && DateTime.Now.Hour <= hourEnd)
                     {
-                        if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart)
+                        if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart && (DateTime.Now.Hour < hourEnd || DateTime.Now.Minute <= minuteEnd))
                         {
                             this.Process_Import_FCT80T();
                         }
@@ -2983,7 +2983,7 @@ namespace BelriVio
                 {
                     if (DateTime.Now.Hour >= hourStart && DateTime.Now.Hour <= hourEnd)
                     {
-                        if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart)
+                        if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart && (DateTime.Now.Hour < hourEnd || DateTime.Now.Minute <= minuteEnd))
                         {
                             this.Process_Import_FCT81T();
                         }
@@ -3178,7 +3178,7 @@ namespace BelriVio
                 {
                     if (DateTime.Now.Hour >= hourStart && DateTime.Now.Hour <= hourEnd)
                     {
-                        if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart)
+                        if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart && (DateTime.Now.Hour < hourEnd || DateTime.Now.Minute <= minuteEnd))
                         {
                             this.Process_Import_FCT82T();
                         }
@@ -3373,7 +3373,7 @@ namespace BelriVio
                 {
                     if (DateTime.Now.Hour >= hourStart && DateTime.Now.Hour <= hourEnd)
                     {
-                        if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart)
+                        if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart && (DateTime.Now.Hour < hourEnd || DateTime.Now.Minute <= minuteEnd))
                         {
                             this.Process_Import_FCT83T();
                         }
@@ -3567,7 +3567,7 @@ namespace BelriVio
                 {
                     if (DateTime.Now.Hour >= hourStart && DateTime.Now.Hour <= hourEnd)
                     {
-                        if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart)
+                        if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart && (DateTime.Now.Hour < hourEnd || DateTime.Now.Minute <= minuteEnd))
                         {
                             this.Process_Import_FCT84T();
                         }
@@ -3763,7 +3763,7 @@ namespace BelriVio
                 {
                     if (DateTime.Now.Hour >= hourStart && DateTime.Now.Hour <= hourEnd)
                     {
-                        if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart)
+                        if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart && (DateTime.Now.Hour < hourEnd || DateTime.Now.Minute <= minuteEnd))
                         {
                             this.Process_Import_FCT85T();
                         }
@@ -3889,7 +3889,7 @@ namespace BelriVio
                 // are skipped outside that span.
                 if (DateTime.Now.Hour >= hourStart && DateTime.Now.Hour <= hourEnd)
                 {
-                    if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart)
+                    if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart && (DateTime.Now.Hour < hourEnd || DateTime.Now.Minute <= minuteEnd))
                     {
                         this.Process_Export_FCT90();
                     }
@@ -4010,7 +4010,7 @@ namespace BelriVio
             {
                 if (DateTime.Now.Hour >= hourStart && DateTime.Now.Hour <= hourEnd)
                 {
-                    if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart)
+                    if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart && (DateTime.Now.Hour < hourEnd || DateTime.Now.Minute <= minuteEnd))
                     {
                         this.Process_Export_FCT91();
                     }
@@ -4146,7 +4146,7 @@ namespace BelriVio
                     // Every branch also requires isProcess == "true" and sets it to "false" after
                     // the export. That gives one FCT92 export per window, re-armed only by a tick
                     // before hourStart. The flag file keeps this across restarts.
-                    if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart && isProcess == "true")
+                    if (DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart && (DateTime.Now.Hour < hourEnd || DateTime.Now.Minute <= minuteEnd) && isProcess == "true")
                     {
                         // If Process_Export_FCT92 throws, the two lines below are skipped, so the
                         // flag stays "true" and the next tick in the window tries again.
