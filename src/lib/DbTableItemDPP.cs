@@ -65,6 +65,11 @@ namespace lib
 
                     returnValue.Add(string.Format("{0}", row[iKey]), string.Format("{0}", row[iValue]));
                 }
+                else if (row[iKey] is string && row[iValue] is string)
+                {
+
+                    returnValue.Add(string.Format("{0}", row[iKey]), string.Format("{0}", row[iValue]));
+                }
             }
             return returnValue;
         }
@@ -82,7 +87,7 @@ namespace lib
                 foreach (object k1 in row)
                 {
                     logger.Debug(k1.ToString() + " : " + k1.GetType().ToString());
-                    j = "\"" + k1.ToString() + "\"";
+                    j = "\"" + k1.ToString().Replace("\"", "\"\"") + "\"";
                     if (k1.GetType().ToString().Equals("System.DateTime"))
                     {
                         j = string.Format("\"{0}\"", ((DateTime)k1).ToString("yyMMdd HHmmss"));
@@ -164,9 +169,13 @@ namespace lib
                         {
                             param = new System.Data.SqlClient.SqlParameter(key, System.Data.SqlDbType.DateTime);
                         }
+                        else
+                        {
+                            param = new System.Data.SqlClient.SqlParameter(key, pair.Value);
+                        }
                         if (param != null)
                         {
-                            param.Value = pair.Value;
+                            param.Value = pair.Value ?? DBNull.Value;
                             cmd.Parameters.Add(param);
                         }
                     }
@@ -187,6 +196,7 @@ namespace lib
                 catch (Exception ex)
                 {
                     db.conn.Close();
+                    throw;
                 }
                 finally
                 {

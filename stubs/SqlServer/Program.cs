@@ -278,7 +278,8 @@ static class Program
             }
             catch (SqliteException ex)
             {
-                Error(w, ex.Message);
+                // A unique key clash is reported in SQL Server's words, which the program matches.
+                Error(w, ex.SqliteExtendedErrorCode == 2067 ? "Violation of UNIQUE KEY constraint. " + ex.Message : ex.Message);
                 Done(w, done, (ushort)(0x02 | more), 0, 0);
             }
         }
