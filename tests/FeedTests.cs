@@ -172,12 +172,13 @@ namespace BelriVio.Tests
                 }
             }) { IsBackground = true }.Start();
             ini.Write("FCT80T", "http://127.0.0.1:" + port + "/", "Download");
+            Drop("manual", "FCT80T", DateTime.Now.AddMinutes(-1), Row(16, "r2"));
 
             Run(1);
             server.Stop();
 
             Assert.Contains("/" + name, requests);
-            Assert.Equal(new[] { "f0r1|a,b" }, Rows(new ImportMRPfactory(), "Col1", "Col2").Select(r => r[0] + "|" + r[1]));
+            Assert.Equal(new[] { "f0r1|a,b", "f0r2|f1r2" }, Rows(new ImportMRPfactory(), "Col1", "Col2").Select(r => r[0] + "|" + r[1]));
             Assert.True(File.Exists("backup/" + name));
         }
     }

@@ -369,10 +369,11 @@ namespace BelriVio
                         // folder setting must end with a path separator.
                         var fileName = csvPath + csvFileName;
 
-                        // When Download is set, each probed second is first fetched from Download
-                        // + file name into the folder. WebClient.DownloadFile throws on an HTTP
-                        // error; any but 404 lands in the catch below and ends this pass.
-                        if (csvFileDownload != "")
+                        // When Download is set, each probed second that the folder does not hold
+                        // is first fetched from Download + file name into the folder, as a failed
+                        // fetch deletes the file it was to write. WebClient.DownloadFile throws on
+                        // an HTTP error; any but 404 lands in the catch below and ends this pass.
+                        if (csvFileDownload != "" && File.Exists(fileName) == false)
                         {
                             string csvDataFile = csvFileDownload + csvFileName;
                             WebClient client = new WebClient();
@@ -737,9 +738,9 @@ namespace BelriVio
                         csvFileName = csvFileName.Substring(0, 19) + countMs + ".csv";
                         var fileName = csvPath + csvFileName;
 
-                        // When Download is set, every probed second is fetched first. A failed
-                        // fetch other than 404 throws and ends this pass.
-                        if (csvFileDownload != "")
+                        // When Download is set, every probed second the folder lacks is fetched
+                        // first. A failed fetch other than 404 throws and ends this pass.
+                        if (csvFileDownload != "" && File.Exists(fileName) == false)
                         {
                             string csvDataFile = csvFileDownload + csvFileName;
                             WebClient client = new WebClient();
@@ -946,7 +947,7 @@ namespace BelriVio
                         csvFileName = csvFileName.Substring(0, 19) + countMs + ".csv";
                         var fileName = csvPath + csvFileName;
 
-                        if (csvFileDownload != "")
+                        if (csvFileDownload != "" && File.Exists(fileName) == false)
                         {
                             string csvDataFile = csvFileDownload + csvFileName;
                             WebClient client = new WebClient();
@@ -1204,7 +1205,7 @@ namespace BelriVio
                         csvFileName = csvFileName.Substring(0, 19) + countMs + ".csv";
                         var fileName = csvPath + csvFileName;
 
-                        if (csvFileDownload != "")
+                        if (csvFileDownload != "" && File.Exists(fileName) == false)
                         {
                             string csvDataFile = csvFileDownload + csvFileName;
                             WebClient client = new WebClient();
@@ -1396,7 +1397,7 @@ namespace BelriVio
 
                     // A failed fetch from Download other than 404 throws into the catch and ends
                     // this run.
-                    if (csvFileDownload != "")
+                    if (csvFileDownload != "" && File.Exists(fileName) == false)
                     {
                         string csvDataFile = csvFileDownload + csvFileName;
                         WebClient client = new WebClient();
@@ -1613,7 +1614,7 @@ namespace BelriVio
                     csvFileName = csvFileName.Substring(0, 19) + countMs + ".csv";
                     var fileName = csvPath + csvFileName;
 
-                    if (csvFileDownload != "")
+                    if (csvFileDownload != "" && File.Exists(fileName) == false)
                     {
                         string csvDataFile = csvFileDownload + csvFileName;
                         WebClient client = new WebClient();
