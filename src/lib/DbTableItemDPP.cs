@@ -60,12 +60,7 @@ namespace lib
 
                     returnValue.Add(string.Format("{0}", row[iKey]), string.Format("{0}", row[iValue]));
                 }
-                else if (row[iKey] is string && row[iValue] is int)
-                {
-
-                    returnValue.Add(string.Format("{0}", row[iKey]), string.Format("{0}", row[iValue]));
-                }
-                else if (row[iKey] is string && row[iValue] is string)
+                else if (row[iKey] is string && (row[iValue] is int || row[iValue] is string))
                 {
 
                     returnValue.Add(string.Format("{0}", row[iKey]), string.Format("{0}", row[iValue]));
