@@ -335,11 +335,11 @@ namespace BelriVio
             this.btnExit.TabIndex = 22;
             this.btnExit.Text = "Exit";
             this.btnExit.UseVisualStyleBackColor = true;
-            this.btnExit.Click += new System.EventHandler(this.button2_Click);
+            this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
             // 
             // timerImport
             // 
-            this.timerImport.Tick += new System.EventHandler(this.timer4_Tick);
+            this.timerImport.Tick += new System.EventHandler(this.timerImport_Tick);
             // 
             // timerExport
             // 

@@ -4179,7 +4179,7 @@ namespace BelriVio
         /// <summary>
         /// This is the handler for btnExit.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void btnExit_Click(object sender, EventArgs e)
         {
             System.Windows.Forms.Application.Exit();
         }
@@ -4210,10 +4210,10 @@ namespace BelriVio
         }
 
         /// <summary>
-        /// This is the handler for timerImport.Tick in the designer, despite its name. It restarts
-        /// all six import workers every IntervalImport milliseconds.
+        /// This is the handler for timerImport.Tick. It restarts all six import workers every
+        /// IntervalImport milliseconds.
         /// </summary>
-        private void timer4_Tick(object sender, EventArgs e)
+        private void timerImport_Tick(object sender, EventArgs e)
         {
             ExecuteMultithreadingImport();
         }
