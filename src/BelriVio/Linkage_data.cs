@@ -2459,25 +2459,22 @@ namespace BelriVio
         {
             // Each task only starts a BackgroundWorker and returns, so the Task finishes long
             // before the feed work does.
-            tasks[1] = Task.Run(() => Method7());
-            tasks[2] = Task.Run(() => Method8());
-            tasks[3] = Task.Run(() => Method9());
+            tasks[1] = Task.Run(() => RunBackgroundWorker7());
+            tasks[2] = Task.Run(() => RunBackgroundWorker8());
+            tasks[3] = Task.Run(() => RunBackgroundWorker9());
         }
 
         public void ExecuteMultithreadingImport()
         {
-            tasks[0] = Task.Run(() => Method1());
-            tasks[4] = Task.Run(() => Method3());
-            tasks[5] = Task.Run(() => Method4());
-            tasks[6] = Task.Run(() => Method6());
-            tasks[7] = Task.Run(() => Method5());
-            tasks[8] = Task.Run(() => Method2());
+            tasks[0] = Task.Run(() => RunBackgroundWorker1());
+            tasks[4] = Task.Run(() => RunBackgroundWorker3());
+            tasks[5] = Task.Run(() => RunBackgroundWorker4());
+            tasks[6] = Task.Run(() => RunBackgroundWorker6());
+            tasks[7] = Task.Run(() => RunBackgroundWorker5());
+            tasks[8] = Task.Run(() => RunBackgroundWorker2());
         }
 
-
-        #region Method1Code
-
-        private void Method1()
+        private void RunBackgroundWorker1()
         {
             // RunWorkerAsync throws InvalidOperationException if the worker is still running. The
             // IsBusy test makes a tick that lands during a long run skip this feed instead of
@@ -2488,11 +2485,7 @@ namespace BelriVio
             }
         }
 
-        #endregion Method1Code
-
-        #region Method2Code
-
-        private void Method2()
+        private void RunBackgroundWorker2()
         {
             if (!backgroundWorker2.IsBusy)
             {
@@ -2500,11 +2493,7 @@ namespace BelriVio
             }
         }
 
-        #endregion Method2Code
-
-        #region Method3Code
-
-        private void Method3()
+        private void RunBackgroundWorker3()
         {
             if (!backgroundWorker3.IsBusy)
             {
@@ -2512,11 +2501,7 @@ namespace BelriVio
             }
         }
 
-        #endregion Method3Code
-
-        #region Method4Code
-
-        private void Method4()
+        private void RunBackgroundWorker4()
         {
             if (!backgroundWorker4.IsBusy)
             {
@@ -2524,69 +2509,52 @@ namespace BelriVio
             }
         }
 
-        #endregion Method4Code
-
-        #region Method5Code
-
-        private void Method5()
+        private void RunBackgroundWorker5()
         {
             if (!backgroundWorker5.IsBusy)
             {
                 backgroundWorker5.RunWorkerAsync();
             }
         }
-        #endregion Method5Code
 
-        #region Method6Code
-
-        private void Method6()
+        private void RunBackgroundWorker6()
         {
             if (!backgroundWorker6.IsBusy)
             {
                 backgroundWorker6.RunWorkerAsync();
             }
         }
-        #endregion Method6Code
 
-        #region Method7Code
-
-        private void Method7()
+        private void RunBackgroundWorker7()
         {
             if (!backgroundWorker7.IsBusy)
             {
                 backgroundWorker7.RunWorkerAsync();
             }
         }
-        #endregion Method7Code
 
-        #region Method8Code
-
-        private void Method8()
+        private void RunBackgroundWorker8()
         {
             if (!backgroundWorker8.IsBusy)
             {
                 backgroundWorker8.RunWorkerAsync();
             }
         }
-        #endregion Method8Code
 
-        #region Method9Code
-
-        private void Method9()
+        private void RunBackgroundWorker9()
         {
             if (!backgroundWorker9.IsBusy)
             {
                 backgroundWorker9.RunWorkerAsync();
             }
         }
-        #endregion Method9Code
 
         private void timer1_Tick(object sender, EventArgs e)
         {
         }
 
         /// <summary>
-        /// This import worker is started by Method1 and covers FCT80T in the RunTimeImport window.
+        /// This import worker is started by RunBackgroundWorker1 and covers FCT80T in the RunTimeImport window.
         /// </summary>
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
