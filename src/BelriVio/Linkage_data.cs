@@ -341,30 +341,30 @@ namespace BelriVio
                     List<string> row = null;
                     row = null;
                     int cnt = 1;
-                    var headerr = ini.Read("FCT80T", "Header");
+                    var header = ini.Read("FCT80T", "Header");
                     // The first Header rows of the file are skipped. For example, Header = 1 skips
                     // one row and Header = 0 skips none. An empty or non-numeric value throws and
                     // ends the pass.
-                    int headerrow = Convert.ToInt32(headerr);
+                    int headerrow = Convert.ToInt32(header);
                     var csvPathBackup = ini.Read("FCT80T", "FolderBackup");
 
                     var csvFileName = "FCT80T_" + strDateTimeFCT80T + ".csv";
                     var csvFileDownload = ini.Read("FCT80T", "Download");
 
-                    for (int countForMs = 0; countForMs < 60; countForMs++)
+                    for (int countForSecond = 0; countForSecond < 60; countForSecond++)
                     {
-                        var countMs = countForMs.ToString();
-                        if (countMs.Length == 1)
+                        var countSecond = countForSecond.ToString();
+                        if (countSecond.Length == 1)
                         {
-                            countMs = "0" + countMs;
+                            countSecond = "0" + countSecond;
                         }
 
                         // "FCT80T_" is 7 characters and the stamp is 14, so Substring(0, 19) keeps
-                        // the prefix plus yyyyMMddHHmm and drops the seconds. Appending countMs
+                        // the prefix plus yyyyMMddHHmm and drops the seconds. Appending countSecond
                         // tries every second of that one minute, e.g. FCT80T_yyyyMMddHHmm00.csv,
                         // then …01.csv, up to …59.csv. Every later pass cuts the 25-character name
                         // back to the same 19, so a different prefix length would shift the cut.
-                        csvFileName = csvFileName.Substring(0, 19) + countMs + ".csv";
+                        csvFileName = csvFileName.Substring(0, 19) + countSecond + ".csv";
                         // Folder and the file name are joined by plain concatenation, so the
                         // folder setting must end with a path separator.
                         var fileName = csvPath + csvFileName;
@@ -719,23 +719,23 @@ namespace BelriVio
                     List<string> row = null;
                     row = null;
                     int cnt = 1;
-                    var headerr = ini.Read("FCT81T", "Header");
-                    int headerrow = Convert.ToInt32(headerr);
+                    var header = ini.Read("FCT81T", "Header");
+                    int headerrow = Convert.ToInt32(header);
                     var csvPathBackup = ini.Read("FCT81T", "FolderBackup");
                     var csvFileName = "FCT81T_" + strDateTimeFCT81T + ".csv";
                     var csvFileDownload = ini.Read("FCT81T", "Download");
 
-                    for (int countForMs = 0; countForMs < 60; countForMs++)
+                    for (int countForSecond = 0; countForSecond < 60; countForSecond++)
                     {
-                        var countMs = countForMs.ToString();
-                        if (countMs.Length == 1)
+                        var countSecond = countForSecond.ToString();
+                        if (countSecond.Length == 1)
                         {
-                            countMs = "0" + countMs;
+                            countSecond = "0" + countSecond;
                         }
 
                         // "FCT81T_" is also 7 characters, so the same cut to 19 keeps yyyyMMddHHmm
                         // and seconds 00 to 59 are probed.
-                        csvFileName = csvFileName.Substring(0, 19) + countMs + ".csv";
+                        csvFileName = csvFileName.Substring(0, 19) + countSecond + ".csv";
                         var fileName = csvPath + csvFileName;
 
                         // When Download is set, every probed second the folder lacks is fetched
@@ -928,23 +928,23 @@ namespace BelriVio
                     List<string> row = null;
                     row = null;
                     int cnt = 1;
-                    var headerr = ini.Read("FCT82T", "Header");
-                    int headerrow = Convert.ToInt32(headerr);
+                    var header = ini.Read("FCT82T", "Header");
+                    int headerrow = Convert.ToInt32(header);
                     var csvPathBackup = ini.Read("FCT82T", "FolderBackup");
                     var csvFileName = "FCT82T_" + strDateTimeFCT82T + ".csv";
                     var csvFileDownload = ini.Read("FCT82T", "Download");
 
-                    for (int countForMs = 0; countForMs < 60; countForMs++)
+                    for (int countForSecond = 0; countForSecond < 60; countForSecond++)
                     {
-                        var countMs = countForMs.ToString();
-                        if (countMs.Length == 1)
+                        var countSecond = countForSecond.ToString();
+                        if (countSecond.Length == 1)
                         {
-                            countMs = "0" + countMs;
+                            countSecond = "0" + countSecond;
                         }
 
                         // "FCT82T_" is 7 characters, so the cut keeps the minute and seconds 00 to
                         // 59 are probed.
-                        csvFileName = csvFileName.Substring(0, 19) + countMs + ".csv";
+                        csvFileName = csvFileName.Substring(0, 19) + countSecond + ".csv";
                         var fileName = csvPath + csvFileName;
 
                         if (csvFileDownload != "" && File.Exists(fileName) == false)
@@ -1186,23 +1186,23 @@ namespace BelriVio
                     List<string> row = null;
                     row = null;
                     int cnt = 1;
-                    var headerr = ini.Read("FCT83T", "Header");
-                    int headerrow = Convert.ToInt32(headerr);
+                    var header = ini.Read("FCT83T", "Header");
+                    int headerrow = Convert.ToInt32(header);
                     var csvPathBackup = ini.Read("FCT83T", "FolderBackup");
                     var csvFileName = "FCT83T_" + strDateTimeFCT83T + ".csv";
                     var csvFileDownload = ini.Read("FCT83T", "Download");
 
-                    for (int countForMs = 0; countForMs < 60; countForMs++)
+                    for (int countForSecond = 0; countForSecond < 60; countForSecond++)
                     {
-                        var countMs = countForMs.ToString();
-                        if (countMs.Length == 1)
+                        var countSecond = countForSecond.ToString();
+                        if (countSecond.Length == 1)
                         {
-                            countMs = "0" + countMs;
+                            countSecond = "0" + countSecond;
                         }
 
                         // "FCT83T_" is 7 characters, so the same 19-character cut and 60-second
                         // probe apply.
-                        csvFileName = csvFileName.Substring(0, 19) + countMs + ".csv";
+                        csvFileName = csvFileName.Substring(0, 19) + countSecond + ".csv";
                         var fileName = csvPath + csvFileName;
 
                         if (csvFileDownload != "" && File.Exists(fileName) == false)
@@ -1375,24 +1375,24 @@ namespace BelriVio
                 List<string> row = null;
                 row = null;
                 int cnt = 1;
-                var headerr = ini.Read("FCT84T", "Header");
-                int headerrow = Convert.ToInt32(headerr);
+                var header = ini.Read("FCT84T", "Header");
+                int headerrow = Convert.ToInt32(header);
                 var csvPath = ini.Read("FCT84T", "Folder");
                 var csvPathBackup = ini.Read("FCT84T", "FolderBackup");
                 var csvFileName = "FCT84T_" + strDateTimeFCT84T + ".csv";
                 var csvFileDownload = ini.Read("FCT84T", "Download");
 
-                for (int countForMs = 0; countForMs < 60; countForMs++)
+                for (int countForSecond = 0; countForSecond < 60; countForSecond++)
                 {
-                    var countMs = countForMs.ToString();
-                    if (countMs.Length == 1)
+                    var countSecond = countForSecond.ToString();
+                    if (countSecond.Length == 1)
                     {
-                        countMs = "0" + countMs;
+                        countSecond = "0" + countSecond;
                     }
 
                     // "FCT84T_" is 7 characters, so the cut keeps yyyyMMddHHmm and seconds 00 to
                     // 59 are tried.
-                    csvFileName = csvFileName.Substring(0, 19) + countMs + ".csv";
+                    csvFileName = csvFileName.Substring(0, 19) + countSecond + ".csv";
                     var fileName = csvPath + csvFileName;
 
                     // A failed fetch from Download other than 404 throws into the catch and ends
@@ -1594,24 +1594,24 @@ namespace BelriVio
                 List<string> row = null;
                 row = null;
                 int cnt = 1;
-                var headerr = ini.Read("FCT85T", "Header");
-                int headerrow = Convert.ToInt32(headerr);
+                var header = ini.Read("FCT85T", "Header");
+                int headerrow = Convert.ToInt32(header);
                 var csvPath = ini.Read("FCT85T", "Folder");
                 var csvPathBackup = ini.Read("FCT85T", "FolderBackup");
                 var csvFileName = "FCT85T_" + strDateTimeFCT85T + ".csv";
                 var csvFileDownload = ini.Read("FCT85T", "Download");
 
-                for (int countForMs = 0; countForMs < 60; countForMs++)
+                for (int countForSecond = 0; countForSecond < 60; countForSecond++)
                 {
-                    var countMs = countForMs.ToString();
-                    if (countMs.Length == 1)
+                    var countSecond = countForSecond.ToString();
+                    if (countSecond.Length == 1)
                     {
-                        countMs = "0" + countMs;
+                        countSecond = "0" + countSecond;
                     }
 
                     // "FCT85T_" is 7 characters, so the 19-character cut keeps the minute and
                     // seconds 00 to 59 are probed.
-                    csvFileName = csvFileName.Substring(0, 19) + countMs + ".csv";
+                    csvFileName = csvFileName.Substring(0, 19) + countSecond + ".csv";
                     var fileName = csvPath + csvFileName;
 
                     if (csvFileDownload != "" && File.Exists(fileName) == false)
