@@ -339,7 +339,6 @@ namespace BelriVio
                 try
                 {
                     List<string> row = null;
-                    row = null;
                     int cnt = 1;
                     var header = ini.Read("FCT80T", "Header");
                     // The first Header rows of the file are skipped. For example, Header = 1 skips
@@ -406,8 +405,7 @@ namespace BelriVio
                     // A file still held open by its writer is left for a later run. Because the
                     // stamps move with the clock, it is retried only while its minute stays inside
                     // the eleven-minute look-back.
-                    bool x80TResult = FileLocked80T(csvPath + csvFileName);
-                    if (x80TResult == true)
+                    if (FileLocked80T(csvPath + csvFileName) == true)
                     {
                         continue;
                     }
@@ -717,7 +715,6 @@ namespace BelriVio
                 try
                 {
                     List<string> row = null;
-                    row = null;
                     int cnt = 1;
                     var header = ini.Read("FCT81T", "Header");
                     int headerrow = Convert.ToInt32(header);
@@ -767,8 +764,7 @@ namespace BelriVio
 
                     // A locked file is skipped in this pass and retried on later runs while its
                     // minute is still in the look-back.
-                    bool x81TResult = FileLocked81T(csvPath + csvFileName);
-                    if (x81TResult == true)
+                    if (FileLocked81T(csvPath + csvFileName) == true)
                     {
                         continue;
                     }
@@ -926,7 +922,6 @@ namespace BelriVio
                 try
                 {
                     List<string> row = null;
-                    row = null;
                     int cnt = 1;
                     var header = ini.Read("FCT82T", "Header");
                     int headerrow = Convert.ToInt32(header);
@@ -973,8 +968,7 @@ namespace BelriVio
                     }
 
                     // A locked file is left for a later run.
-                    bool x82TResult = FileLocked82T(csvPath + csvFileName);
-                    if (x82TResult == true)
+                    if (FileLocked82T(csvPath + csvFileName) == true)
                     {
                         continue;
                     }
@@ -1184,7 +1178,6 @@ namespace BelriVio
                 try
                 {
                     List<string> row = null;
-                    row = null;
                     int cnt = 1;
                     var header = ini.Read("FCT83T", "Header");
                     int headerrow = Convert.ToInt32(header);
@@ -1230,8 +1223,7 @@ namespace BelriVio
                         continue;
                     }
                     // A locked file is left for a later run.
-                    bool x83TResult = FileLocked83T(csvPath + csvFileName);
-                    if (x83TResult == true)
+                    if (FileLocked83T(csvPath + csvFileName) == true)
                     {
                         continue;
                     }
@@ -1373,7 +1365,6 @@ namespace BelriVio
             try
             {
                 List<string> row = null;
-                row = null;
                 int cnt = 1;
                 var header = ini.Read("FCT84T", "Header");
                 int headerrow = Convert.ToInt32(header);
@@ -1423,8 +1414,7 @@ namespace BelriVio
                 }
 
                 // A locked file is left for a later run.
-                bool x84TResult = FileLocked84T(csvPath + csvFileName);
-                if (x84TResult == true)
+                if (FileLocked84T(csvPath + csvFileName) == true)
                 {
                     return;
                 }
@@ -1592,7 +1582,6 @@ namespace BelriVio
             try
             {
                 List<string> row = null;
-                row = null;
                 int cnt = 1;
                 var header = ini.Read("FCT85T", "Header");
                 int headerrow = Convert.ToInt32(header);
@@ -1640,8 +1629,7 @@ namespace BelriVio
                 }
 
                 // A locked file is left for a later run.
-                bool x85TResult = FileLocked85T(csvPath + csvFileName);
-                if (x85TResult == true)
+                if (FileLocked85T(csvPath + csvFileName) == true)
                 {
                     return;
                 }
@@ -2440,7 +2428,6 @@ namespace BelriVio
         /// </summary>
         private void showLog(string msg)
         {
-            string mylog = string.Format("[{0}] {1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), msg);
             logger.Info(msg);
         }
 
