@@ -1788,17 +1788,17 @@ namespace BelriVio
             var FCT90_FileName = "FCT90" + FileName + ".csv";
             var FilePathBackup = ini.Read("FCT90", "FolderBackup");
             var FCT90_FileNamePATH = string.Empty;
-            var FCT90_FileNamePATH2 = string.Empty;
+            var FCT90_FileNamePATHBackup = string.Empty;
             var FilePathLocal = ini.Read("FCT90", "FolderLocal");
             // A local file that an earlier run could not publish keeps its name, so this run
             // publishes it and writes no new one.
             FCT90_FileName = Directory.GetFiles(FilePathLocal, "FCT90*.csv").Select(Path.GetFileName).OrderBy(name => name).FirstOrDefault() ?? FCT90_FileName;
-            var FCT90_FileNamePATH3 = string.Empty;
-            var FCT90_FileNamePATH3_1 = string.Empty;
+            var FCT90_FileNamePATHLocal = string.Empty;
+            var FCT90_FileNamePATHCreate = string.Empty;
 
             FCT90_FileNamePATH = FilePath + FCT90_FileName;
-            FCT90_FileNamePATH2 = FilePathBackup + FCT90_FileName;
-            FCT90_FileNamePATH3 = FilePathLocal + FCT90_FileName;
+            FCT90_FileNamePATHBackup = FilePathBackup + FCT90_FileName;
+            FCT90_FileNamePATHLocal = FilePathLocal + FCT90_FileName;
             try
             {
                 // When the query returns no rows, no file is written. A leftover local file is
@@ -1810,10 +1810,10 @@ namespace BelriVio
                     // The local file is written only if no file of this name exists in
                     // FolderLocal or FolderBackup. The publish step below runs whenever the local
                     // file exists, whether or not this run wrote it.
-                    if (File.Exists(FCT90_FileNamePATH3) == false && File.Exists(FCT90_FileNamePATH2) == false)
+                    if (File.Exists(FCT90_FileNamePATHLocal) == false && File.Exists(FCT90_FileNamePATHBackup) == false)
                     {
                         // Create a file to write to.
-                        using (StreamWriter swMain = File.CreateText(FCT90_FileNamePATH3))
+                        using (StreamWriter swMain = File.CreateText(FCT90_FileNamePATHLocal))
                         {
                             for (int countExport = 0; countExport < resultExport.Count; countExport++)
                             {
@@ -1945,22 +1945,22 @@ namespace BelriVio
                     }
                 }
 
-                if (File.Exists(FCT90_FileNamePATH3) == true)
+                if (File.Exists(FCT90_FileNamePATHLocal) == true)
                 {
                     // The backup copy is taken from the local file before it moves. A copy of this
                     // name in FolderBackup can only be this file's own, from a run whose move
                     // threw, so it is overwritten.
-                    System.IO.File.Copy(FCT90_FileNamePATH3, FCT90_FileNamePATH2, true);
+                    System.IO.File.Copy(FCT90_FileNamePATHLocal, FCT90_FileNamePATHBackup, true);
 
                     // The file reaches Folder under a "[CREATE] " prefix first and is renamed to
                     // its final name only after that. A move across volumes is a copy plus a
                     // delete, so this two-step order keeps the final FCT90…csv name from appearing
                     // in Folder until the whole file is there.
-                    FCT90_FileNamePATH3_1 = FilePath + "[CREATE] " + FCT90_FileName;
+                    FCT90_FileNamePATHCreate = FilePath + "[CREATE] " + FCT90_FileName;
 
-                    System.IO.File.Move(FCT90_FileNamePATH3, FCT90_FileNamePATH3_1);
+                    System.IO.File.Move(FCT90_FileNamePATHLocal, FCT90_FileNamePATHCreate);
 
-                    System.IO.File.Move(FCT90_FileNamePATH3_1, FCT90_FileNamePATH);
+                    System.IO.File.Move(FCT90_FileNamePATHCreate, FCT90_FileNamePATH);
 
                     // This check and the size log only report the outcome. An export that failed
                     // to move never reaches here, because Move throws first.
@@ -2011,17 +2011,17 @@ namespace BelriVio
             var FCT91_FileName = "FCT91" + FileName + ".csv";
             var FilePathBackup = ini.Read("FCT91", "FolderBackup");
             var FCT91_FileNamePATH = string.Empty;
-            var FCT91_FileNamePATH2 = string.Empty;
+            var FCT91_FileNamePATHBackup = string.Empty;
             var FilePathLocal = ini.Read("FCT91", "FolderLocal");
             // A local file that an earlier run could not publish keeps its name, so this run
             // publishes it and writes no new one.
             FCT91_FileName = Directory.GetFiles(FilePathLocal, "FCT91*.csv").Select(Path.GetFileName).OrderBy(name => name).FirstOrDefault() ?? FCT91_FileName;
-            var FCT91_FileNamePATH3 = string.Empty;
-            var FCT91_FileNamePATH3_1 = string.Empty;
+            var FCT91_FileNamePATHLocal = string.Empty;
+            var FCT91_FileNamePATHCreate = string.Empty;
 
             FCT91_FileNamePATH = FilePath + FCT91_FileName;
-            FCT91_FileNamePATH2 = FilePathBackup + FCT91_FileName;
-            FCT91_FileNamePATH3 = FilePathLocal + FCT91_FileName;
+            FCT91_FileNamePATHBackup = FilePathBackup + FCT91_FileName;
+            FCT91_FileNamePATHLocal = FilePathLocal + FCT91_FileName;
             try
             {
                 // With no rows, nothing is written. A leftover local file is still published.
@@ -2029,10 +2029,10 @@ namespace BelriVio
 
                 if (resultExport.Count > 0)
                 {
-                    if (File.Exists(FCT91_FileNamePATH3) == false && File.Exists(FCT91_FileNamePATH2) == false)
+                    if (File.Exists(FCT91_FileNamePATHLocal) == false && File.Exists(FCT91_FileNamePATHBackup) == false)
                     {
                         // Create a file to write to.
-                        using (StreamWriter swMain = File.CreateText(FCT91_FileNamePATH3))
+                        using (StreamWriter swMain = File.CreateText(FCT91_FileNamePATHLocal))
                         {
                             for (int countExport = 0; countExport < resultExport.Count; countExport++)
                             {
@@ -2161,19 +2161,19 @@ namespace BelriVio
                     }
                 }
 
-                if (File.Exists(FCT91_FileNamePATH3) == true)
+                if (File.Exists(FCT91_FileNamePATHLocal) == true)
                 {
                     // A copy of this name in FolderBackup is this file's own, left by a run whose
                     // move threw, and is overwritten.
-                    System.IO.File.Copy(FCT91_FileNamePATH3, FCT91_FileNamePATH2, true);
+                    System.IO.File.Copy(FCT91_FileNamePATHLocal, FCT91_FileNamePATHBackup, true);
 
                     // The "[CREATE] " name is what appears in Folder while the move is in
                     // progress, and the final name appears only after the rename below.
-                    FCT91_FileNamePATH3_1 = FilePath + "[CREATE] " + FCT91_FileName;
+                    FCT91_FileNamePATHCreate = FilePath + "[CREATE] " + FCT91_FileName;
 
-                    System.IO.File.Move(FCT91_FileNamePATH3, FCT91_FileNamePATH3_1);
+                    System.IO.File.Move(FCT91_FileNamePATHLocal, FCT91_FileNamePATHCreate);
 
-                    System.IO.File.Move(FCT91_FileNamePATH3_1, FCT91_FileNamePATH);
+                    System.IO.File.Move(FCT91_FileNamePATHCreate, FCT91_FileNamePATH);
 
                     if (!File.Exists(FCT91_FileNamePATH))
                     {
@@ -2223,17 +2223,17 @@ namespace BelriVio
             var FCT92_GenerateOperator = string.Empty;
             var FilePathBackup = ini.Read("FCT92", "FolderBackup");
             var FCT92_FileNamePATH = string.Empty;
-            var FCT92_FileNamePATH2 = string.Empty;
+            var FCT92_FileNamePATHBackup = string.Empty;
             var FilePathLocal = ini.Read("FCT92", "FolderLocal");
             // A local file that an earlier run could not publish keeps its name, so this run
             // publishes it and writes no new one.
             FCT92_FileName = Directory.GetFiles(FilePathLocal, "FCT92*.csv").Select(Path.GetFileName).OrderBy(name => name).FirstOrDefault() ?? FCT92_FileName;
-            var FCT92_FileNamePATH3 = string.Empty;
-            var FCT92_FileNamePATH3_1 = string.Empty;
+            var FCT92_FileNamePATHLocal = string.Empty;
+            var FCT92_FileNamePATHCreate = string.Empty;
 
             FCT92_FileNamePATH = FilePath + FCT92_FileName;
-            FCT92_FileNamePATH2 = FilePathBackup + FCT92_FileName;
-            FCT92_FileNamePATH3 = FilePathLocal + FCT92_FileName;
+            FCT92_FileNamePATHBackup = FilePathBackup + FCT92_FileName;
+            FCT92_FileNamePATHLocal = FilePathLocal + FCT92_FileName;
             try
             {
                 List<object[]> resultStore = lib.datasource.ExportInventory.GetExportInventoryStore();
@@ -2242,10 +2242,10 @@ namespace BelriVio
 
                 if (resultExport.Count > 0)
                 {
-                    if (File.Exists(FCT92_FileNamePATH3) == false && File.Exists(FCT92_FileNamePATH2) == false)
+                    if (File.Exists(FCT92_FileNamePATHLocal) == false && File.Exists(FCT92_FileNamePATHBackup) == false)
                     {
                         // Create a file to write to.
-                        using (StreamWriter swMain = File.CreateText(FCT92_FileNamePATH3))
+                        using (StreamWriter swMain = File.CreateText(FCT92_FileNamePATHLocal))
                         {
                             for (int countExport = 0; countExport < resultExport.Count; countExport++)
                             {
@@ -2387,19 +2387,19 @@ namespace BelriVio
                     }
                 }
 
-                if (File.Exists(FCT92_FileNamePATH3) == true)
+                if (File.Exists(FCT92_FileNamePATHLocal) == true)
                 {
                     // A duplicate name in FolderBackup is this file's own copy, left by a run
                     // whose move threw, and is overwritten.
-                    System.IO.File.Copy(FCT92_FileNamePATH3, FCT92_FileNamePATH2, true);
+                    System.IO.File.Copy(FCT92_FileNamePATHLocal, FCT92_FileNamePATHBackup, true);
 
                     // Folder receives the file under the "[CREATE] " name first and gets the final
                     // name only once it is complete.
-                    FCT92_FileNamePATH3_1 = FilePath + "[CREATE] " + FCT92_FileName;
+                    FCT92_FileNamePATHCreate = FilePath + "[CREATE] " + FCT92_FileName;
 
-                    System.IO.File.Move(FCT92_FileNamePATH3, FCT92_FileNamePATH3_1);
+                    System.IO.File.Move(FCT92_FileNamePATHLocal, FCT92_FileNamePATHCreate);
 
-                    System.IO.File.Move(FCT92_FileNamePATH3_1, FCT92_FileNamePATH);
+                    System.IO.File.Move(FCT92_FileNamePATHCreate, FCT92_FileNamePATH);
 
                     if (!File.Exists(FCT92_FileNamePATH))
                     {
