@@ -995,7 +995,7 @@ namespace BelriVio
                                         AppendTextBox3(string.Format("Data inserted failed=> {0}.", "OLD Data"));
                                         continue;
                                     }
-                                    var implementItem = new ImportItemDPP();
+                                    var importItemDPP = new ImportItemDPP();
 
                                     //calling add of superclass
                                     var data = new Dictionary<string, object>();
@@ -1077,7 +1077,7 @@ namespace BelriVio
                                     // A row whose add does not report a positive count is updated
                                     // instead. The match is on all three key columns, each
                                     // escaped.
-                                    int result = implementItem.add(data, false);
+                                    int result = importItemDPP.add(data, false);
                                     if (result > 0)
                                     {
                                         showLog(string.Format("Data inserted => {0}.", DateTime.Now.ToString("HH:mm:ss")));
@@ -1089,7 +1089,7 @@ namespace BelriVio
                                         // Col1='A''1' AND Col2='B' AND Col3='C', using the column
                                         // names from ColFCT82T.
                                         var keyWhere = string.Format(ini.Read("Col1", "ColFCT82T") + "='{0}' AND " + ini.Read("Col2", "ColFCT82T") + "='{1}' AND " + ini.Read("Col3", "ColFCT82T") + "='{2}'", EscapeSql(row[0]), EscapeSql(row[1]), EscapeSql(row[2]));
-                                        result = implementItem.set(data, keyWhere);
+                                        result = importItemDPP.set(data, keyWhere);
                                         if (result > 0)
                                         {
                                             showLog(string.Format("Data updated => {0}.", DateTime.Now.ToString("HH:mm:ss")));
