@@ -31,7 +31,7 @@ namespace BelriVio
 
             // The flag file sits in the process working directory, not necessarily next to the
             // executable. Starting the program from another directory uses a different flag file.
-            PartFile_isProcess = Directory.GetCurrentDirectory() + "\\isProcessExportInventory.ini";
+            PathFile_isProcess = Directory.GetCurrentDirectory() + "\\isProcessExportInventory.ini";
 
             InitializeComponent();
 
@@ -210,7 +210,7 @@ namespace BelriVio
         bool IsProcess5 = false;
         bool IsProcess6 = false;
         string isProcess = string.Empty;
-        string PartFile_isProcess = string.Empty;
+        string PathFile_isProcess = string.Empty;
         /// <summary>
         /// Slots 1 to 3 hold export tasks and slots 0 and 4 to 8 hold import tasks. The two
         /// launchers write disjoint slots and never overwrite each other's entries.
@@ -240,9 +240,9 @@ namespace BelriVio
 
             // The flag file is created holding "true" only when it is absent, so a stored "false"
             // survives restarts.
-            if (File.Exists(PartFile_isProcess) == false)
+            if (File.Exists(PathFile_isProcess) == false)
             {
-                using (StreamWriter wTmp = File.CreateText(PartFile_isProcess))
+                using (StreamWriter wTmp = File.CreateText(PathFile_isProcess))
                 {
                     wTmp.Write("true");
                 }
@@ -251,7 +251,7 @@ namespace BelriVio
             // isProcess is later compared with the exact string "true". The file must therefore
             // hold that word with no trailing newline or spaces, which File.WriteAllText
             // guarantees for the values this class writes.
-            isProcess = File.ReadAllText(PartFile_isProcess);
+            isProcess = File.ReadAllText(PathFile_isProcess);
 
             // Using Background worker for asyncronusly execution. The wait lets the window paint
             // and answer; Load resumes on the UI thread afterwards.
@@ -4088,7 +4088,7 @@ namespace BelriVio
             {
                 if (!(DateTime.Now.Hour == hourStart && DateTime.Now.Minute >= minuteStart))
                 {
-                    File.WriteAllText(PartFile_isProcess, "true");
+                    File.WriteAllText(PathFile_isProcess, "true");
                     isProcess = "true";
                 }
             }
@@ -4110,21 +4110,21 @@ namespace BelriVio
 
                         // "false" is written to the file before the in-memory flag, so a restart
                         // after this point does not export again in the same window.
-                        File.WriteAllText(PartFile_isProcess, "false");
+                        File.WriteAllText(PathFile_isProcess, "false");
                         isProcess = "false";
                     }
                     else if ((DateTime.Now.Hour > hourStart && DateTime.Now.Hour == hourEnd && DateTime.Now.Minute <= minuteEnd && isProcess == "true"))
                     {
                         this.Process_Export_FCT92();
 
-                        File.WriteAllText(PartFile_isProcess, "false");
+                        File.WriteAllText(PathFile_isProcess, "false");
                         isProcess = "false";
                     }
                     else if (DateTime.Now.Hour > hourStart && DateTime.Now.Hour < hourEnd && isProcess == "true")
                     {
                         this.Process_Export_FCT92();
 
-                        File.WriteAllText(PartFile_isProcess, "false");
+                        File.WriteAllText(PathFile_isProcess, "false");
                         isProcess = "false";
                     }
                 }
