@@ -74,21 +74,21 @@ namespace lib
             StringBuilder sb = new StringBuilder();
 
             int i;
-            string j;
+            string field;
 
             foreach (object[] row in rows)
             {
                 i = 0;
-                foreach (object k1 in row)
+                foreach (object cell in row)
                 {
-                    logger.Debug(k1.ToString() + " : " + k1.GetType().ToString());
-                    j = "\"" + k1.ToString().Replace("\"", "\"\"") + "\"";
-                    if (k1.GetType().ToString().Equals("System.DateTime"))
+                    logger.Debug(cell.ToString() + " : " + cell.GetType().ToString());
+                    field = "\"" + cell.ToString().Replace("\"", "\"\"") + "\"";
+                    if (cell.GetType().ToString().Equals("System.DateTime"))
                     {
-                        j = string.Format("\"{0}\"", ((DateTime)k1).ToString("yyMMdd HHmmss"));
+                        field = string.Format("\"{0}\"", ((DateTime)cell).ToString("yyMMdd HHmmss"));
                     }
                 
-                    sb.Append((i++ > 0 ? "," : "") + j);
+                    sb.Append((i++ > 0 ? "," : "") + field);
                 }
                 sb.AppendLine();
             }
